@@ -1,0 +1,13 @@
+namespace Zalvozo.Entity.Objects
+{
+	/// <summary>
+	/// Tag-able interface
+	/// </summary>
+	public interface ITag
+	{
+		/// <summary>
+		/// Name of Object
+		/// </summary>
+		string Name {get;}
+	}
+}
