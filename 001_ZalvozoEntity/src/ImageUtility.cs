@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using wbtEntity;
 using Zalvozo.Entity.Objects;
 
 namespace Zalvozo.Entity

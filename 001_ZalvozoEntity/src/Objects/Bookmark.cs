@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Zalvozo.Entity.Objects;
-using wbtEntity;
 
 namespace Zalvozo.Entity.Objects
 {

@@ -20,7 +20,7 @@ namespace Zalvozo.Entity.Objects {
     [XmlInclude(typeof(Bookmark))]
     [XmlInclude(typeof(Community))]
     [XmlInclude(typeof(AlertCategory))]
-    public abstract class Item : ICloneable {
+    public abstract partial class Item : ICloneable {
         public const int MaxNameLength = 100;
         public const int MaxToolTipLength = 120;
         public const int MaxUrlLength = 4000;
@@ -570,6 +570,9 @@ namespace Zalvozo.Entity.Objects {
             item.ParentId = ParentId;
             item.SortOrder = SortOrder;
             item.ContextItemId = ContextItemId;
+            item.Label = Label;
+            item.Category = Category;
+            item.DateLastUpdated = DateLastUpdated;
         }
 
         public virtual void DeepCopyTo(Item item) {

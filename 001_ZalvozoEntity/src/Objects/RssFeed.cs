@@ -1,5 +1,4 @@
 using System;
-using wbtEntity;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 namespace Zalvozo.Entity.Objects

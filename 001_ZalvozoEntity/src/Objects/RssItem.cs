@@ -1,5 +1,4 @@
 using System;
-using wbtEntity;
 
 namespace Zalvozo.Entity.Objects
 {

@@ -9,6 +9,7 @@ namespace Zalvozo.Entity.SyncService
         AddComment, DeleteComment, ModifyComment, ReplyToComment,
         JoinCommunity, LeaveCommunity, Publish, RateObject, TagObject,
         GetObjectProperties,
-        Collect
+        Collect,
+        AddTrustedUser
     }
 }

@@ -8,16 +8,16 @@ namespace Zalvozo.Util.Inet
 		/// <summary>
 		/// Using proxy info from registry.
 		/// </summary>
-		AutoDetectProxy = 0,
+		UseIntegratedPc = 0,
 
 		/// <summary>
 		/// Without any proxy.
 		/// </summary>
-		NoProxy = 1,
+		UseNoProxyServer = 1,
 
 		/// <summary>
 		/// Using custom proxy info.
 		/// </summary>
-		CustomProxy = 2
+		UseProxyServer = 2
 	}
 }

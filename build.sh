@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds Zalvozo.Util, Zalvozo.Entity and the tests for net48.
+# "./build.sh test" then runs the tests under Mono and fails when a test fails.
+set -euo pipefail
+cd "$(dirname "$0")"
+
+if ! command -v mono >/dev/null; then
+    apt-get update
+    DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete
+fi
+export MONO_IOMAP=all
+
+dotnet build tests/Zalvozo.Tests.csproj -c Release -nologo -v q
+tests=tests/bin/Release/net48
+
+if [ "${1:-}" = test ]; then
+    packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+    mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$tests/Zalvozo.Tests.dll"
+fi
