@@ -15,5 +15,5 @@ tests=tests/bin/Release/net48
 
 if [ "${1:-}" = test ]; then
     packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-    mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$tests/Zalvozo.Tests.dll"
+    mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$tests/Zalvozo.Tests.dll" -noshadow
 fi

@@ -401,19 +401,19 @@ namespace Zalvozo.Entity.Objects
             if (searchItem == null)
                 throw new TypeLoadException();
 
-            // The fields are assigned to this object from searchItem, after base.CopyTo.
+            // The fields are copied from this object to searchItem, after base.CopyTo.
             base.CopyTo(item);
 
-            this.Query = searchItem.Query;
-        	this.Name = searchItem.Name;
+            searchItem.Query = this.Query;
+        	searchItem.Name = this.Name;
             // Searcher is set before Method, because the Method setter throws on a pair the engine
             // does not support.
-            this.Searcher = searchItem.Searcher;
-            this.Method = searchItem.Method;
-            this.LastExecution = searchItem.LastExecution;
+            searchItem.Searcher = this.Searcher;
+            searchItem.Method = this.Method;
+            searchItem.LastExecution = this.LastExecution;
 
-            this.Location = (searchItem.Location);
-            this.SiteName = searchItem.SiteName;
+            searchItem.Location = (this.Location);
+            searchItem.SiteName = this.SiteName;
         }
 
         /// <summary>

@@ -539,10 +539,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             {
                 foreach (FilterProperty filter in filterProperties)
                 {
-                    result = ApplyFilter(result, filter);
-                    // With And, the first failing filter ends the loop with null. With Or, the
-                    // first match ends it. Because a failed filter leaves result null, every later
-                    // filter also gets null and fails.
+                    result = ApplyFilter(item, filter);
+                    // Each filter tests the item itself. With And, the first failing filter ends
+                    // the loop with null. With Or, the first match ends it.
                     if (filterCondition == FilterCondition.And)
                     {
                         if (result != null)

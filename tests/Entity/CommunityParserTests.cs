@@ -2,7 +2,7 @@ using System.Xml;
 using Xunit;
 using Zalvozo.Entity.Objects;
 
-namespace Zalvozo.Tests
+namespace Zalvozo.Tests.Entity
 {
     public class CommunityParserTests
     {
