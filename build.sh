@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds Zalvozo.Util, Zalvozo.Entity and the tests for net48.
+# Builds Zalvozo.Util, Zalvozo.Entity and the tests for net48, and the Windows API stand-ins
+# (stubs/win32) beside them.
 # "./build.sh test" then runs the tests under Mono and fails when a test fails.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -12,6 +13,9 @@ export MONO_IOMAP=all
 
 dotnet build tests/Zalvozo.Tests.csproj -c Release -nologo -v q
 tests=tests/bin/Release/net48
+for library in user32 wininet; do
+    gcc -shared -fPIC -O2 -Wall -o "$tests/lib$library.so" "stubs/win32/$library.c" -lpthread
+done
 
 if [ "${1:-}" = test ]; then
     packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
