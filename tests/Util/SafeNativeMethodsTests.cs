@@ -26,5 +26,16 @@ namespace Zalvozo.Tests.Util
             Assert.Null(SafeNativeMethods.GetControlAt(new Point(10, 20), true, out handle));
             Assert.Equal(IntPtr.Zero, handle);
         }
+
+        [Fact]
+        public void PointConvertsToDrawingPointAndComparesByValue()
+        {
+            SafeNativeMethods.POINT point = new Point(3, 5);
+            Point back = point;
+
+            Assert.Equal(new Point(3, 5), back);
+            Assert.True(point == new SafeNativeMethods.POINT(3, 5));
+            Assert.True(point != new SafeNativeMethods.POINT(5, 3));
+        }
     }
 }
