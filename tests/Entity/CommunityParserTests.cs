@@ -11,7 +11,7 @@ using Zalvozo.Entity.Objects;
 
 namespace Zalvozo.Tests.Entity
 {
-    public class CommunityParserTests : IDisposable
+    public class CommunityParserTests : TemporaryFolder
     {
         private const string Every =
             "<Community Id='7a1b0c2d-0000-4000-8000-000000000001'><Name>Home</Name><Url>http://home/</Url>" +
@@ -32,18 +32,6 @@ namespace Zalvozo.Tests.Entity
             "<Search Id='7a1b0c2d-0000-4000-8000-00000000000d'><Name>Find</Name><Url>http://google.com/news?q=zalvozo</Url></Search>" +
             "<WebNote Id='7a1b0c2d-0000-4000-8000-00000000000e'><Name>Note</Name><Url>http://n/</Url></WebNote>" +
             "</Folder></Community>";
-
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-
-        public CommunityParserTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
 
         [Fact]
         public void ParseBuildsTheTreeAndThePath()
@@ -147,7 +135,7 @@ namespace Zalvozo.Tests.Entity
             }
             work.InsertChild(new Search { Name = "Find", Searcher = Search.Engines.Yahoo, Query = "zalvozo" });
             CommunityParser.SetParentToItems(community);
-            string fileName = Path.Combine(folder, "community.xml");
+            string fileName = Path.Combine(Folder, "community.xml");
 
             Assert.True(CommunityParser.SerializeCommunity(community, fileName));
             Community loaded = CommunityParser.DeserializeCommunity(fileName);
@@ -158,15 +146,15 @@ namespace Zalvozo.Tests.Entity
         [Fact]
         public void OnlyASavedCommunityLoadsAndSavingNeedsTheFolder()
         {
-            string bookmarkFile = Path.Combine(folder, "bookmark.xml");
+            string bookmarkFile = Path.Combine(Folder, "bookmark.xml");
             using (Stream stream = File.Create(bookmarkFile))
             {
                 new XmlSerializer(typeof(Item)).Serialize(stream, new Bookmark { Name = "alone" });
             }
 
             Assert.Null(CommunityParser.DeserializeCommunity(bookmarkFile));
-            Assert.Null(CommunityParser.DeserializeCommunity(Path.Combine(folder, "missing.xml")));
-            Assert.False(CommunityParser.SerializeCommunity(new Community { Name = "Home" }, Path.Combine(folder, "no", "community.xml")));
+            Assert.Null(CommunityParser.DeserializeCommunity(Path.Combine(Folder, "missing.xml")));
+            Assert.False(CommunityParser.SerializeCommunity(new Community { Name = "Home" }, Path.Combine(Folder, "no", "community.xml")));
         }
 
         private static Community Parse(string xml)

@@ -5,32 +5,20 @@ using Zalvozo.Entity;
 
 namespace Zalvozo.Tests.Entity
 {
-    public class PodcastUtilityTests : IDisposable
+    public class PodcastUtilityTests : TemporaryFolder
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-
-        public PodcastUtilityTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
         [Fact]
         public void UniqueNamesAreNumberedAsFilesAppear()
         {
             foreach (string expected in new[] { "show.mp3", "show1.mp3", "show2.mp3" })
             {
-                string name = PodcastUtility.GetUniquePodcastName(folder, "show.mp3");
+                string name = PodcastUtility.GetUniquePodcastName(Folder, "show.mp3");
                 Assert.Equal(expected, name);
-                File.WriteAllText(Path.Combine(folder, name), "");
+                File.WriteAllText(Path.Combine(Folder, name), "");
             }
-            File.WriteAllText(Path.Combine(folder, "show"), "");
+            File.WriteAllText(Path.Combine(Folder, "show"), "");
 
-            Assert.Equal("show1", PodcastUtility.GetUniquePodcastName(folder, "show"));
+            Assert.Equal("show1", PodcastUtility.GetUniquePodcastName(Folder, "show"));
         }
 
         [Fact]

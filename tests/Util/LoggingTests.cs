@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using log4net.Appender;
 using log4net.Config;
@@ -7,22 +6,20 @@ using Zalvozo.Entity.Profiles;
 
 namespace Zalvozo.Tests.Util
 {
-    public class LoggingTests
+    public class LoggingTests : TemporaryFolder
     {
         [Fact]
         public void WhatTheLibraryLogsReachesLog4Net()
         {
             MemoryAppender appender = new MemoryAppender();
             BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(SynchronizedProfilesStorage).Assembly), appender);
-            string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), SynchronizedProfilesStorage.ProfilesFileName);
-            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            string fileName = Path.Combine(Folder, SynchronizedProfilesStorage.ProfilesFileName);
             File.WriteAllText(fileName, "not xml");
 
             ProfileList profiles = new SynchronizedProfilesStorage(1000) { ProfilesDataFileName = fileName }.Load();
 
             Assert.Equal(0, profiles.Count);
             Assert.Contains(appender.GetEvents(), e => e.Level == log4net.Core.Level.Warn && e.RenderedMessage.Contains(fileName));
-            Directory.Delete(Path.GetDirectoryName(fileName), true);
         }
     }
 }

@@ -6,26 +6,14 @@ using Zalvozo.Util.Security.Cryptography.RSA;
 
 namespace Zalvozo.Tests.Util
 {
-    public class SignatureTests : IDisposable
+    public class SignatureTests : TemporaryFolder
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-
-        public SignatureTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
         [Fact]
         public void AFileSignedWithAnImportedKeyVerifiesUntilItChanges()
         {
-            string keyFile = Path.Combine(folder, "key.xml");
-            string source = Path.Combine(folder, "source.txt");
-            string signature = Path.Combine(folder, "source.sig");
+            string keyFile = Path.Combine(Folder, "key.xml");
+            string source = Path.Combine(Folder, "source.txt");
+            string signature = Path.Combine(Folder, "source.sig");
             RSAKeyManager.ExportKey(RSAKeyManager.CreateNewKey(), keyFile);
             RSAParameters key = RSAKeyManager.ImportKey(keyFile);
             File.WriteAllText(source, "signed content");
