@@ -21,6 +21,6 @@ for output in example/bin/Release/net48 "$tests"; do
 done
 
 if [ "${1:-}" = test ]; then
-    packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+    packages=$(dotnet nuget locals global-packages -l | sed -n 's/^global-packages: //p')
     mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$tests/Zalvozo.Tests.dll" -noshadow
 fi

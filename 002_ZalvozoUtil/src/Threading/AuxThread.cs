@@ -130,7 +130,8 @@ namespace Zalvozo.Util.Threading
                     {
                         if (JobList.Count == 0)
                         {
-                            this.Stopper.Reset();
+                            // No Reset here: the auto-reset event clears itself when the wait
+                            // ends, and a Set from Add after the check above must not be lost.
                             this.Stopper.WaitOne();
 
                             if (JobList.Count == 0)
