@@ -132,6 +132,7 @@ namespace Zalvozo.Entity
 			set { userLogin = value; }
 		}
 
+		[ZalvozoSecurity(typeof(StringCrypter))]
 		public string Password
 		{
 			get {return userPassword;}

@@ -272,7 +272,7 @@ namespace Zalvozo.Entity
 			{
 				Uri oFavUri = new Uri(strUrl);
 				// По умолчанию URL для фавикона = http://{имя-хоста}/favicon.ico 
-				return oFavUri.Scheme + "://" + oFavUri.Host + "/favicon.ico";
+				return oFavUri.Scheme + "://" + oFavUri.Authority + "/favicon.ico";
 			}
 			catch (Exception ex)
 			{

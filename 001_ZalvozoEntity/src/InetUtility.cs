@@ -67,6 +67,7 @@ namespace Zalvozo.Entity
 					// timeouts; the cast then fails inside the inner try and ErrCode stays 0.
 					HttpWebResponse oResponse = (HttpWebResponse)ex.Response;
 					ErrCode = oResponse.StatusCode;
+					oResponse.Close();
 					return false;
 				}
 				catch
@@ -118,9 +119,9 @@ namespace Zalvozo.Entity
 			// Run twice so a double-escaped "&amp;amp;" comes out as "&".
 			result = Regex.Replace(result, "&amp;", "&", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&amp;", "&", RegexOptions.IgnoreCase);
-			// Runs after the named replacements, removing any remaining entity of 2 to 6
-			// characters, including numeric ones such as "&#169;".
-			result = Regex.Replace(result, "&(.{2,6});", string.Empty, RegexOptions.IgnoreCase);  // For all other
+			// Runs after the named replacements, removing any remaining entity of 2 to 6 letters or
+			// digits, including numeric ones such as "&#169;".
+			result = Regex.Replace(result, "&([#\\w]{2,6});", string.Empty, RegexOptions.IgnoreCase);  // For all other
 			return result;
 		}
 
@@ -152,11 +153,11 @@ namespace Zalvozo.Entity
 
 					result = Regex.Replace(result, @"<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
 					result = Regex.Replace(result, @"(<( )*(/)( )*script( )*>)", "</script>", RegexOptions.IgnoreCase);
-					result = Regex.Replace(result, @"(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+					result = Regex.Replace(result, @"(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
 
 					result = Regex.Replace(result, @"<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
 					result = Regex.Replace(result, @"(<( )*(/)( )*style( )*>)", "</style>", RegexOptions.IgnoreCase);
-					result = Regex.Replace(result, @"(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+					result = Regex.Replace(result, @"(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
 
 					// Cells become tabs and block tags become line breaks before the generic tag
 					// removal below erases them.

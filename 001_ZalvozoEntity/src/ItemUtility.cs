@@ -167,9 +167,8 @@ namespace Zalvozo.Entity
         /// <returns></returns>
         public static SortedList<DateTime, Search> GetSearches(ItemContainer folder)
         {
-            // Keys are LastExecution values, and SortedList.Add throws ArgumentException on a
-            // duplicate key. Two searches with the same LastExecution make this throw, for example
-            // two searches that were never run and so keep the same default value.
+            // Keys are LastExecution values. A search whose LastExecution is already a key, for
+            // example a second search that was never run, goes in one tick later.
             SortedList<DateTime, Search> searches = new SortedList<DateTime, Search>();
             SortedList<DateTime, Search> innerSearches;
             foreach (Item item in folder.ChildItems)
@@ -178,19 +177,27 @@ namespace Zalvozo.Entity
                 // is not a Search would be null after "as", and reading LastExecution from it
                 // would throw NullReferenceException.
                 if (item.Type == ItemType.Search)
-                    searches.Add((item as Search).LastExecution, (item as Search));
+                    AddSearch(searches, (item as Search));
                 // Nested results are merged one by one, so a timestamp that repeats across folders
-                // also throws here.
+                // also moves on by a tick.
                 if (item is ItemContainer)
                 {
                     innerSearches = GetSearches((ItemContainer)item);
                     foreach (Search search in innerSearches.Values)
                     {
-                        searches.Add(search.LastExecution, search);
+                        AddSearch(searches, search);
                     }
                 }
             }
             return searches;
+        }
+
+        private static void AddSearch(SortedList<DateTime, Search> searches, Search search)
+        {
+            DateTime key = search.LastExecution;
+            while (searches.ContainsKey(key))
+                key = key.AddTicks(1);
+            searches.Add(key, search);
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace Zalvozo.Entity
                                         // element's children and leaves the outer reader on its
                                         // end tag.
                                         XmlReader localReader = reader.ReadSubtree();
-                                        localReader.ReadStartElement();
+                                        localReader.Read();
                                         string fileName = null;
                                         string displayName = null;
                                         // When a child name repeats, the last DisplayName or
@@ -162,10 +162,10 @@ namespace Zalvozo.Entity
                                                 switch (localReader.Name)
                                                 {
                                                     case "DisplayName":
-                                                        displayName = localReader.ReadInnerXml();
+                                                        displayName = localReader.ReadString();
                                                         break;
                                                     case "FileName":
-                                                        fileName = localReader.ReadInnerXml();
+                                                        fileName = localReader.ReadString();
                                                         break;
                                                 }
                                             }
@@ -189,7 +189,7 @@ namespace Zalvozo.Entity
                                         // The subtree reader limits the child scan to this Layout
                                         // element.
                                         XmlReader localReader = reader.ReadSubtree();
-                                        localReader.ReadStartElement();
+                                        localReader.Read();
 
                                         string fileName = null;
                                         string displayName = null;
@@ -200,10 +200,10 @@ namespace Zalvozo.Entity
                                                 switch (localReader.Name)
                                                 {
                                                     case "DisplayName":
-                                                        displayName = localReader.ReadInnerXml();
+                                                        displayName = localReader.ReadString();
                                                         break;
                                                     case "FileName":
-                                                        fileName = localReader.ReadInnerXml();
+                                                        fileName = localReader.ReadString();
                                                         break;
                                                 }
                                             }

@@ -31,6 +31,7 @@ namespace Zalvozo.Tests.Entity
             Assert.Equal(5, share.GetEncodedValue(5));
             Assert.NotEqual("secret", security.Crypter.Encrypt("secret"));
             Assert.Equal("secret", security.Crypter.Decrypt(security.Crypter.Encrypt("secret")));
+            Assert.NotNull(Attribute<ZalvozoSecurityAttribute>(typeof(Configuration), "Password").Crypter);
         }
 
         private static T Attribute<T>(Type type, string property) where T : Attribute

@@ -47,6 +47,12 @@ namespace Zalvozo.Tests.Entity
             Bookmark news = (Bookmark)work.ChildItems[0];
             Assert.Equal("Home/Work/News", news.GetPath());
             Assert.Equal("http://news.example/", news.Url);
+
+            Community commented = Parse(
+                "<Community Id='7a1b0c2d-0000-4000-8000-000000000001'><Name>Home</Name>" +
+                "<Folder Id='7a1b0c2d-0000-4000-8000-000000000002'><!-- work -->" +
+                "<Bookmark Id='7a1b0c2d-0000-4000-8000-000000000004'><Name>News</Name></Bookmark></Folder></Community>");
+            Assert.Equal("News", commented.ChildItems[0].Name);
         }
 
         [Fact]

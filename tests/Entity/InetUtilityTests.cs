@@ -36,6 +36,7 @@ namespace Zalvozo.Tests.Entity
                 "<table><tr><td>a</td><td>b</td></tr></table><p>one<br>two &amp; &copy; &lt;3</p></body></html>";
 
             Assert.Equal("\r\r\ta\tb\r\rone\rtwo & (c) <3", InetUtility.StripHTML(html));
+            Assert.Equal("one two three", InetUtility.StripHTML("<script>a();</script>one <style>p { }</style>two<script>b();</script> three"));
         }
 
         [Fact]

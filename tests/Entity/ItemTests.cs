@@ -46,7 +46,7 @@ namespace Zalvozo.Tests.Entity
             bookmark.Url = new string('u', 4100);
             bookmark.Tooltip = new string('t', 200);
             Assert.Equal(4000, bookmark.Url.Length);
-            Assert.Equal(150, bookmark.Tooltip.Length);
+            Assert.Equal(Item.MaxToolTipLength, bookmark.Tooltip.Length);
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace Zalvozo.Tests.Entity
             feed.ReceivedItems.Add("received");
             AlertCategory alerts = new AlertCategory { Url = "http://alerts/", Thumbnail = "thumbnail" };
             Folder folder = new Folder { AssociatedStatus = CommunityStatus.Private, IsOpened = true };
-            RssItem story = new RssItem { Content = "content", Uid = "uid", Enclosure = "http://feed/1.mp3" };
+            RssItem story = new RssItem { Content = "content", Uid = "uid", Enclosure = "http://feed/1.mp3", FeedUrl = "http://feed/" };
             Bookmark bookmark = new Bookmark { Name = "bookmark", Description = "description", Label = "label", Category = "category", DateLastUpdated = new DateTime(2020, 1, 2) };
 
             RssFeed feedCopy = (RssFeed)feed.Copy();
@@ -88,7 +88,7 @@ namespace Zalvozo.Tests.Entity
             Assert.Equal("thumbnail", alertsCopy.Thumbnail);
             Assert.Equal(CommunityStatus.Private, folderCopy.AssociatedStatus);
             Assert.True(folderCopy.IsOpened);
-            Assert.Equal(new[] { "content", "uid", "http://feed/1.mp3" }, new[] { storyCopy.Content, storyCopy.Uid, storyCopy.Enclosure });
+            Assert.Equal(new[] { "content", "uid", "http://feed/1.mp3", "http://feed/" }, new[] { storyCopy.Content, storyCopy.Uid, storyCopy.Enclosure, storyCopy.FeedUrl });
         }
 
         [Fact]

@@ -54,9 +54,11 @@ namespace Zalvozo.Tests.Entity
         public void GetSearchesOrdersByLastExecution()
         {
             Search older = new Search { Name = "older", LastExecution = new DateTime(2019, 1, 1) };
+            Search sameTime = new Search { Name = "same time", LastExecution = search.LastExecution };
             community.InsertChild(older);
+            inner.InsertChild(sameTime);
 
-            Assert.Equal(new[] { older, search }, ItemUtility.GetSearches(community).Values);
+            Assert.Equal(new[] { older, search, sameTime }, ItemUtility.GetSearches(community).Values);
         }
     }
 }

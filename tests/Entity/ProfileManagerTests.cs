@@ -65,6 +65,11 @@ namespace Zalvozo.Tests.Entity
             ProfileManager.DeleteProfile("Cid");
             Assert.Equal("Ann", ProfileManager.GetDefaultProfile().Username);
             Assert.Equal(new[] { "Ann" }, new[] { ProfileManager.GetProfiles()[0].Username });
+
+            string profiles = Path.Combine(ProfileManager.BasePath, "Profiles.dat");
+            File.WriteAllText(profiles, "<ProfileList><Profile>");
+            Assert.Throws<InvalidOperationException>(() => ProfileManager.CreateProfile("Bob", false, false));
+            Assert.Equal("<ProfileList><Profile>", File.ReadAllText(profiles));
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Zalvozo.Tests.Entity
             SearchResultItem plain = new SearchResultItem(bookmark, 2.5, null);
             SearchResultItem given = new SearchResultItem(bookmark, parentId, "parent", communityId, 2.5, null);
 
-            Assert.Equal(new object[] { folder.Id, "bookmark", community.Id }, new object[] { plain.ParentId, plain.ParentName, plain.CommunityId });
+            Assert.Equal(new object[] { folder.Id, "folder", community.Id }, new object[] { plain.ParentId, plain.ParentName, plain.CommunityId });
             Assert.Equal(new object[] { parentId, "parent", communityId }, new object[] { given.ParentId, given.ParentName, given.CommunityId });
         }
     }

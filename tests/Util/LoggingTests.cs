@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using log4net.Appender;
 using log4net.Config;
@@ -16,9 +17,9 @@ namespace Zalvozo.Tests.Util
             string fileName = Path.Combine(Folder, SynchronizedProfilesStorage.ProfilesFileName);
             File.WriteAllText(fileName, "not xml");
 
-            ProfileList profiles = new SynchronizedProfilesStorage(1000) { ProfilesDataFileName = fileName }.Load();
+            SynchronizedProfilesStorage storage = new SynchronizedProfilesStorage(1000) { ProfilesDataFileName = fileName };
 
-            Assert.Equal(0, profiles.Count);
+            Assert.Throws<InvalidOperationException>(() => storage.Load());
             Assert.Contains(appender.GetEvents(), e => e.Level == log4net.Core.Level.Warn && e.RenderedMessage.Contains(fileName));
         }
     }

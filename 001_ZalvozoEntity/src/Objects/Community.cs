@@ -163,6 +163,7 @@ namespace Zalvozo.Entity.Objects
 			community.IsOpened = IsOpened;
 			community.VersionNumber = VersionNumber;
 	        community.SeiUrl = SeiUrl;
+	        community.Image = Image;
 		}
     }
 }

@@ -325,8 +325,13 @@ namespace Zalvozo.Entity.Objects
 			}
 
 			// process child nodes.
-            for (XmlElement child = (XmlElement)element.FirstChild; child != null; child = (XmlElement)child.NextSibling)
+            for (XmlNode node = element.FirstChild; node != null; node = node.NextSibling)
             {
+				// Comments and white space between the elements are skipped.
+				XmlElement child = node as XmlElement;
+				if (child == null)
+					continue;
+
 				switch (child.Name)
 				{
 					case __XmlBookmarkElement:

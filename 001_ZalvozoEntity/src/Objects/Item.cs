@@ -329,11 +329,9 @@ namespace Zalvozo.Entity.Objects {
             }
 
             set {
-                // This limit is 150, not MaxToolTipLength (120), so tooltips of 121 to 150
-                // characters are kept.
-                if (value != null && value.Length > 150)
+                if (value != null && value.Length > MaxToolTipLength)
                 {
-                    value = value.Substring(0, 150);
+                    value = value.Substring(0, MaxToolTipLength);
                 }
 
                 if (tooltip != value) {

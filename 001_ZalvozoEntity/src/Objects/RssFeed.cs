@@ -312,6 +312,8 @@ namespace Zalvozo.Entity.Objects
 			feed.ImageLink = ImageLink;
 			feed.DateLastUpdated = DateLastUpdated;
 			feed.Link = Link;
+			feed.PodcastItemsToDownload = PodcastItemsToDownload;
+			feed.PodcastSkipPeriodToDownload = PodcastSkipPeriodToDownload;
 			// The received id list is copied so the clone and source do not share it;
 			// subscription, alert, history and page settings are not copied.
 			feed.receivedItems = new List<string>(receivedItems);

@@ -135,7 +135,7 @@ namespace Zalvozo.Entity.Objects
 			rssItem.Enclosure = Enclosure;
 			rssItem.EnclosureSize = EnclosureSize;
 			rssItem.DownloadedState = DownloadedState;
-			// FeedUrl is not copied to the clone.
+			rssItem.FeedUrl = FeedUrl;
 			rssItem.FileName = FileName;
 		}
 

@@ -324,6 +324,10 @@ namespace Zalvozo.Entity.Objects
                 // "a+b", which becomes "a b".
                 redirectLink = redirectLink.Substring(end, NumEngine);
 
+                // A pair the engine does not support leaves the search unchanged.
+                if (!IsSupported(engine, type))
+                    return false;
+
                 this.Searcher = engine;
                 this.Method = type;
                 this.Query = NormalizedUri(redirectLink).Trim();

@@ -64,11 +64,11 @@ namespace Zalvozo.Entity.Profiles
 				ProfileList profiles = storage.Load(true);
 				for (int i = 0; i < profiles.Count; i++)
 				{
-					// The match ignores case, but the stored default keeps the caller's spelling,
-					// which GetDefaultProfile then compares case-sensitively.
+					// The match ignores case, and the stored default takes the profile's own
+					// spelling, which GetDefaultProfile compares case-sensitively.
 					if (String.Compare(profiles[i].Username, username, true) == 0)
 					{
-						profiles.DefaultProfile = username;
+						profiles.DefaultProfile = profiles[i].Username;
 						storage.Save(profiles);
 						return;
 					}

@@ -84,14 +84,15 @@ namespace Zalvozo.Entity.Profiles
                     }
                     catch (Exception ex)
                     {
-                        // A corrupt or unreadable file is only logged. The caller gets an empty
-                        // list, and a later Save replaces the file with it.
+                        // A corrupt or unreadable file is logged and the error goes on to the
+                        // caller, so no later Save replaces the stored profiles with an empty list.
                         log.Warn("Can't read profiles information from " + fileName + ": " + ex.Message);
                         if (log.IsDebugEnabled) log.Debug(ex);
+                        throw;
                     }
                 }
 
-                // The result is never null. A missing file also yields an empty list.
+                // The result is never null. A missing file yields an empty list.
                 if (result == null) result = new ProfileList();
             }
             finally

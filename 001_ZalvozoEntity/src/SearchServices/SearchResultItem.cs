@@ -25,7 +25,8 @@ namespace Zalvozo.Entity.SearchServices
         }
 
     	/// <summary>
-    	/// A null parentId, parentName or communityId falls back to the item's own value.
+    	/// A null parentId or communityId falls back to the item's own value, and a null
+    	/// parentName to the name of the item's parent.
     	/// </summary>
     	public SearchResultItem(Item item, Guid? parentId, string parentName, Guid? communityId, double rating,
     		IList<string> tags)
@@ -67,8 +68,7 @@ namespace Zalvozo.Entity.SearchServices
 
     	public string ParentName
     	{
-    		// The fallback is the item's own name, not the name of its parent.
-    		get { return parentName ?? item.Name;}
+    		get { return parentName ?? (item.Parent != null ? item.Parent.Name : null); }
     	}
 
     	/// <summary>

@@ -6,7 +6,7 @@ namespace Zalvozo.Entity.SyncService
     /// <summary>
     /// Arguments of the <see cref="SyncServiceController.ObjectDeleted"/> event.
     /// </summary>
-    public class ObjectDeletedEventArgs : EventArgs
+    public class ObjectDeletedEventArgs : MarshalByRefObject
     {
         /// <summary>
         /// The deleted item is still reachable through this reference. The old parent tells where

@@ -15,10 +15,13 @@ namespace Zalvozo.Entity.SyncService.Events
         /// <returns>Text of the error message.</returns>
         public static string GetError(FailedOperation operation, ErrorReason errorReason)
         {
-            // The table is built lazily on first use. This check is not locked, so two threads may
-            // both build it, and each builds the same contents.
-            if (errorMessages == null)
-                InitMessages();
+            // The table is built lazily on first use. The check is locked, so no thread reads the
+            // table while another is still filling it.
+            lock (initLocker)
+            {
+                if (errorMessages == null)
+                    InitMessages();
+            }
 
             // The enum values are used directly as array indices. This assumes both enums run from
             // 0 without gaps. Otherwise an IndexOutOfRangeException can occur.
@@ -36,6 +39,7 @@ namespace Zalvozo.Entity.SyncService.Events
         /// are the only ones filled.
         /// </summary>
         private static string[,] errorMessages;
+        private static readonly object initLocker = new object();
 
         /// <summary>
         /// These sizes come from the number of enum members, not from the highest value.
@@ -135,6 +139,9 @@ namespace Zalvozo.Entity.SyncService.Events
                     break;
                 case FailedOperation.Collect:
                     error = "Collecting object failed";
+                    break;
+                case FailedOperation.AddTrustedUser:
+                    error = "Add trusted user failed";
                     break;
                 default:
                     break;
