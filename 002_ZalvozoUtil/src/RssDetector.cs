@@ -167,7 +167,8 @@ namespace Zalvozo.Util
                 if (fi_after_check != null)
                 {
 					// Add detected url to the collection
-					this.__detectedFeeds.Add(fi_after_check);
+					lock(this.__detectedFeeds)
+						this.__detectedFeeds.Add(fi_after_check);
 
 					// Fire event
 					if(linkFound != null)

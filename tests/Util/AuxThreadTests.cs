@@ -76,5 +76,41 @@ namespace Zalvozo.Tests.Util
             Assert.True(done.WaitOne(5000));
             Assert.Equal(1, runs);
         }
+
+        [Fact]
+        public void JobsAddedFromSeveralThreadsAllRun()
+        {
+            const int count = 2000;
+            int runs = 0;
+            Exception failure = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread[] adders = new Thread[4];
+            for (int i = 0; i < adders.Length; i++)
+            {
+                adders[i] = new Thread(() =>
+                {
+                    try
+                    {
+                        for (int j = 0; j < count / adders.Length; j++)
+                        {
+                            FunctionBody body = delegate(ref object parameter) { if (Interlocked.Increment(ref runs) == count) done.Set(); };
+                            AuxThread.Add(new Job(body, null, null) { Name = Guid.NewGuid().ToString() });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                });
+                adders[i].Start();
+            }
+            foreach (Thread adder in adders)
+            {
+                adder.Join();
+            }
+
+            Assert.Null(failure);
+            Assert.True(done.WaitOne(10000));
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace Zalvozo.Tests.Util
             first.AcquireLock(1000);
 
             Exception waiting = OnAnotherThread(() => new InterProcessLock(name).AcquireLock(300));
+            Exception sharing = OnAnotherThread(() => first.AcquireLock(300));
             first.ReleaseLock();
             Exception afterRelease = OnAnotherThread(() =>
             {
@@ -25,6 +26,7 @@ namespace Zalvozo.Tests.Util
             });
 
             Assert.IsType<TimeoutException>(waiting);
+            Assert.IsType<TimeoutException>(sharing);
             Assert.Null(afterRelease);
         }
 

@@ -78,6 +78,25 @@ namespace Zalvozo.Tests.Util
         }
 
         [Fact]
+        public void PredictedFeedsOfEveryThreadAreAllKept()
+        {
+            RssDetector detector = new RssDetector { MaxThreads = 3 };
+            ManualResetEvent completed = new ManualResetEvent(false);
+            List<FeedInfo> detected = null;
+            detector.DetectionComplete += (sender, e) => { detected = e.DetectedFeeds; completed.Set(); };
+            Queue<FeedInfo> links = new Queue<FeedInfo>();
+            for (int i = 0; i < 200000; i++)
+            {
+                links.Enqueue(new FeedInfo("http://feed.example/" + i) { Predicted = true });
+            }
+
+            Assert.True(detector.StartDetection(links));
+            Assert.True(completed.WaitOne(20000));
+
+            Assert.Equal(200000, detected.Count);
+        }
+
+        [Fact]
         public void ThreadsAreCappedAndLinksAreRequired()
         {
             RssDetector detector = new RssDetector { MaxThreads = 5 };

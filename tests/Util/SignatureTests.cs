@@ -14,6 +14,7 @@ namespace Zalvozo.Tests.Util
             string keyFile = Path.Combine(Folder, "key.xml");
             string source = Path.Combine(Folder, "source.txt");
             string signature = Path.Combine(Folder, "source.sig");
+            File.WriteAllText(keyFile, new string('x', 10000));
             RSAKeyManager.ExportKey(RSAKeyManager.CreateNewKey(), keyFile);
             RSAParameters key = RSAKeyManager.ImportKey(keyFile);
             File.WriteAllText(source, "signed content");

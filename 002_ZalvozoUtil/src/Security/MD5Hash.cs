@@ -16,8 +16,8 @@ namespace Zalvozo.Util.Security
         public static byte[] GetHash(String sourceString)
         {
             //convert string into bytes
-            ASCIIEncoding asciiEncoder = new ASCIIEncoding();
-            byte[] bytes = asciiEncoder.GetBytes(sourceString);
+            UTF8Encoding utf8Encoder = new UTF8Encoding();
+            byte[] bytes = utf8Encoder.GetBytes(sourceString);
 
             MD5CryptoServiceProvider md5Provider = new MD5CryptoServiceProvider();
             return md5Provider.ComputeHash(bytes);

@@ -48,26 +48,31 @@ namespace Zalvozo.Util.Threading
         {
             bool addable = true;
 
-            if (!String.IsNullOrEmpty(job.Name))
+            // The stack is shared with the worker thread and other callers, so each use of it is
+            // locked.
+            lock (Instance.JobList)
             {
-                foreach (Job j in Instance.JobList)
+                if (!String.IsNullOrEmpty(job.Name))
                 {
-                    if (j.Name == job.Name)
+                    foreach (Job j in Instance.JobList)
+                    {
+                        if (j.Name == job.Name)
+                        {
+                            addable = false;
+                            break;
+                        }
+                    }
+
+                    if (!readd_current && job.Name == Instance.JobOnExcecute)
                     {
                         addable = false;
-                        break;
                     }
                 }
-                
-                if (!readd_current && job.Name == Instance.JobOnExcecute)
-                {
-                    addable = false;
-                }
-            }
 
-            if (addable)
-            {
-                Instance.JobList.Push(job);
+                if (addable)
+                {
+                    Instance.JobList.Push(job);
+                }
             }
             
             Instance.InitThread();
@@ -104,12 +109,14 @@ namespace Zalvozo.Util.Threading
         {
             if (Instance.thread != null)
             {
-                //empty stack
-                Instance.JobList.Clear();
-                
                 //We are putting fake job which just abort all works.
                 Job job = new Job(new FunctionBody(QuitJob), null, null);
-                Instance.JobList.Push(job);
+                lock (Instance.JobList)
+                {
+                    //empty stack
+                    Instance.JobList.Clear();
+                    Instance.JobList.Push(job);
+                }
 
 				Instance.Stopper.Set();
                 Instance.thread = null;
@@ -140,7 +147,10 @@ namespace Zalvozo.Util.Threading
                             }
                         }
 
-                        job = JobList.Pop();
+                        lock (JobList)
+                        {
+                            job = JobList.Pop();
+                        }
                         this.JobOnExcecute = job.Name;
                         job.OnStart();
                         job.OnEnd();

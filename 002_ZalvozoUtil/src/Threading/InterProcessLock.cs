@@ -12,8 +12,10 @@ namespace Zalvozo.Util.Threading
 	public sealed class InterProcessLock : IDisposable
 	{
 		private readonly string mutexName;
-		[ThreadStatic]
-		private Mutex synchronizationMutex;
+		/// <summary>
+		/// A mutex is owned by the thread that acquired it, so each thread keeps its own.
+		/// </summary>
+		private readonly ThreadLocal<Mutex> synchronizationMutex = new ThreadLocal<Mutex>();
 		public const int DefaultWaitTimeoutMilliseconds = 30 * 1000; // 30 s
 
 		private static readonly ILog log = LogManagerFactory.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType.Name);
@@ -62,7 +64,7 @@ namespace Zalvozo.Util.Threading
 			try
 			{
 				// create the mutex.
-				synchronizationMutex = new Mutex(true, this.mutexName, out mutexCreatedByThisCall);
+				synchronizationMutex.Value = new Mutex(true, this.mutexName, out mutexCreatedByThisCall);
 			}
 			catch (UnauthorizedAccessException ex1)
 			{
@@ -93,12 +95,13 @@ namespace Zalvozo.Util.Threading
 					// below; -1 waits without limit.
 					if (waitTimeoutMilliseconds >= -1)
 					{
-						mutexCreatedByThisCall = synchronizationMutex.WaitOne(waitTimeoutMilliseconds, false);
+						mutexCreatedByThisCall = synchronizationMutex.Value.WaitOne(waitTimeoutMilliseconds, false);
 					}
 
 					if (!mutexCreatedByThisCall)
 					{
-						synchronizationMutex = null;
+						synchronizationMutex.Value.Close();
+						synchronizationMutex.Value = null;
 						throw new TimeoutException("Timeout acquiring interprocess lock.");
 					}
 				}
@@ -115,19 +118,19 @@ namespace Zalvozo.Util.Threading
 		/// </summary>
 		public void ReleaseLock()
 		{
-			if (synchronizationMutex == null)
+			if (synchronizationMutex.Value == null)
 			{
 				throw new InvalidOperationException("Lock is not acquired.");
 			}
 
 			try
 			{
-				synchronizationMutex.ReleaseMutex();
+				synchronizationMutex.Value.ReleaseMutex();
 			}
 			finally
 			{
-				synchronizationMutex.Close();
-				synchronizationMutex = null;
+				synchronizationMutex.Value.Close();
+				synchronizationMutex.Value = null;
 			}
 		}
 
@@ -136,7 +139,7 @@ namespace Zalvozo.Util.Threading
 		/// </summary>
 		public bool IsAcquired
 		{
-			get { return synchronizationMutex != null; }
+			get { return synchronizationMutex.Value != null; }
 		}
 		
 		#region IDisposable implementation
@@ -164,7 +167,7 @@ namespace Zalvozo.Util.Threading
 				if (disposing)
 				{
 					// dispose managed resources
-					if (synchronizationMutex != null)
+					if (synchronizationMutex.Value != null)
 					{
 						ReleaseLock();
 					}

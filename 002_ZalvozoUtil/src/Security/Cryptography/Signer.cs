@@ -36,7 +36,7 @@ namespace Zalvozo.Util.Security.Cryptography
         public void Sign(String sourceFileName, String signatureFileName)
         {
             using (Stream sourceFileStream = File.OpenRead(sourceFileName))
-            using (Stream signatureFileStream = File.OpenWrite(signatureFileName))
+            using (Stream signatureFileStream = File.Create(signatureFileName))
             {
                 Sign(sourceFileStream, signatureFileStream);
             }

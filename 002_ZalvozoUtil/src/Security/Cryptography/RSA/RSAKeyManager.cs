@@ -50,7 +50,7 @@ namespace Zalvozo.Util.Security.Cryptography.RSA
         /// <param name="fileName">destination file name</param>
         public static void ExportKey(RSAParameters keyInfo, String fileName)
         {
-            using (Stream fileStream = File.OpenWrite(fileName))
+            using (Stream fileStream = File.Create(fileName))
             {
                 ExportKey(keyInfo, fileStream);
             }
