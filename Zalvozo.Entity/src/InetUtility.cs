@@ -17,7 +17,7 @@ namespace Zalvozo.Entity
 		private static readonly Zalvozo.Util.Logging.ILog log = Zalvozo.Util.Logging.LogManagerFactory.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
 		[DllImport("wininet.dll")]
-		private static extern bool InternetGetConnectedState(out int p, int r);
+		private static extern bool InternetGetConnectedState(out int flags, int reserved);
 		/// <summary>
 		/// Determines whether the computer is connected to the Internet or through a LAN.
 		/// </summary>

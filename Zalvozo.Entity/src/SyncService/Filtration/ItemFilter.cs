@@ -54,7 +54,7 @@ namespace Zalvozo.Entity.SyncService.Filtration
         #region Fields
 
         // Delegate that supports filter change event.
-        private EventHandler d;
+        private EventHandler filterChanged;
 
         // Filter for subitems.
         private List<FilterProperty> filterProperties;
@@ -80,9 +80,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             // Synchronized locks the instance, so adding and removing handlers from different
             // threads cannot lose a subscription.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { d += value; }
+            add { filterChanged += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { d -= value; }
+            remove { filterChanged -= value; }
         }
 
         #endregion
@@ -123,9 +123,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             set 
             { 
                 filterProperties = value;
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
@@ -147,9 +147,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             set 
             { 
                 this.itemTypes = value;
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
@@ -175,9 +175,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             set 
             { 
                 filterCondition = value;
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
@@ -191,9 +191,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             set 
             { 
                 filterOperand = value;
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
@@ -258,9 +258,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             // see the change.
             this.FilterProperties.Clear();
             this.ItemTypes.Clear();
-            if (d != null)
+            if (filterChanged != null)
             {
-                d(this, new EventArgs());
+                filterChanged(this, new EventArgs());
             }
         }
 
@@ -287,9 +287,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
                     filter.Value = value;
                 }
 
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
@@ -308,9 +308,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
                 if (filter != null)
                 {
                     FilterProperties.Remove(filter);
-                    if (d != null)
+                    if (filterChanged != null)
                     {
-                        d(this, new EventArgs());
+                        filterChanged(this, new EventArgs());
                     }
                 }
             }
@@ -519,9 +519,9 @@ namespace Zalvozo.Entity.SyncService.Filtration
             if (filterProperty != null)
             {
                 FilterProperties.Add(filterProperty);
-                if (d != null)
+                if (filterChanged != null)
                 {
-                    d(this, new EventArgs());
+                    filterChanged(this, new EventArgs());
                 }
             }
         }
