@@ -384,12 +384,12 @@ namespace Zalvozo.Entity.Objects
 
 
             // custom search parameters for google web search
-            if (engine == Engines.Google && methodC == 3)
+            if (engine == Engines.Google && method == SearchMethod.Web)
             {
-                const string j = "client=pub-0000000000000000&forid=1&ie=ISO-8859-1&oe=ISO-8859-1&cof=GALT%3A%23008000%3BGL%3A1%3BDIV%3A%23336699%3BVLC%3A663399%3BAH%3Acenter%3BBGC%3AFFFFFF%3BLBGC%3A336699%3BALC%3A0000FF%3BLC%3A0000FF%3BT%3A000000%3BGFNT%3A0000FF%3BGIMP%3A0000FF%3BFORID%3A1&hl=en&";
+                const string customSearchParameters = "client=pub-0000000000000000&forid=1&ie=ISO-8859-1&oe=ISO-8859-1&cof=GALT%3A%23008000%3BGL%3A1%3BDIV%3A%23336699%3BVLC%3A663399%3BAH%3Acenter%3BBGC%3AFFFFFF%3BLBGC%3A336699%3BALC%3A0000FF%3BLC%3A0000FF%3BT%3A000000%3BGFNT%3A0000FF%3BGIMP%3A0000FF%3BFORID%3A1&hl=en&";
 
                 return "http://" + globalCode + SearchLink[searcherC][0] +
-                    SearchLink[searcherC][methodC] + j + SearchLink[searcherC][1] + EscapeDataString(uri) + extended;
+                    SearchLink[searcherC][methodC] + customSearchParameters + SearchLink[searcherC][1] + EscapeDataString(uri) + extended;
             }
 
 
@@ -416,7 +416,7 @@ namespace Zalvozo.Entity.Objects
             searchItem.Method = this.Method;
             searchItem.LastExecution = this.LastExecution;
 
-            searchItem.Location = (this.Location);
+            searchItem.Location = this.Location;
             searchItem.SiteName = this.SiteName;
         }
 
