@@ -666,8 +666,8 @@ namespace Zalvozo.Entity.Objects
             processed = processed.Replace("/", "_");
             processed = processed.Replace("\\", "_");
 
-			if (processed.Length > 100)
-			   processed = processed.Remove(100);
+			if (processed.Length > Item.MaxNameLength)
+			   processed = processed.Remove(Item.MaxNameLength);
 
 			return processed;
 		}
