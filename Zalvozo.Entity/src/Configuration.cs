@@ -167,8 +167,7 @@ namespace Zalvozo.Entity
             {
                 // Read from the external configuration on each access, with a fallback of 60
                 // minutes.
-                int defaultAlertsUpdatePeriodInMinutes = (int)ConfigurationHelper.GetValue("defaultAlertsUpdatePeriodInMinutes", typeof(int), 60);
-                return defaultAlertsUpdatePeriodInMinutes;
+                return (int)ConfigurationHelper.GetValue("defaultAlertsUpdatePeriodInMinutes", typeof(int), 60);
             }
         }
 
@@ -176,8 +175,7 @@ namespace Zalvozo.Entity
         {
             get
             {
-                int defaultFeedsUpdatePeriodInMinutes = (int)ConfigurationHelper.GetValue("defaultFeedsUpdatePeriodInMinutes", typeof(int), 60);
-                return defaultFeedsUpdatePeriodInMinutes;
+                return (int)ConfigurationHelper.GetValue("defaultFeedsUpdatePeriodInMinutes", typeof(int), 60);
             }
         }
 

@@ -177,7 +177,7 @@ namespace Zalvozo.Entity
                 // is not a Search would be null after "as", and reading LastExecution from it
                 // would throw NullReferenceException.
                 if (item.Type == ItemType.Search)
-                    AddSearch(searches, (item as Search));
+                    AddSearch(searches, item as Search);
                 // Nested results are merged one by one, so a timestamp that repeats across folders
                 // also moves on by a tick.
                 if (item is ItemContainer)

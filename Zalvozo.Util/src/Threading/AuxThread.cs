@@ -82,7 +82,7 @@ namespace Zalvozo.Util.Threading
 		
         private void InitThread()
         {
-            if (thread != null && thread.IsAlive == true)
+            if (thread != null && thread.IsAlive)
                 return;
 
             Stopper.Reset();
